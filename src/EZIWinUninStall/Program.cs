@@ -31,7 +31,7 @@ namespace EZIWinUnintall
             if (form.unitallType == "F")
             {
                 //kill EZWin main process
-                foreach (Process p in Process.GetProcesses())
+                foreach (Process p in Process.GetProcessesByName("EZIWinApp"))
                 {
                     if (p.ProcessName == "EZIWinApp")
                     {
