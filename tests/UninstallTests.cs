@@ -4,6 +4,8 @@ using System.Windows.Forms;
 using EZIWinUnintall;
 using Xunit;
 
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace EZIWinUninStall.Tests
 {
     public class UninstallFormTests
@@ -58,6 +60,13 @@ namespace EZIWinUninStall.Tests
             {
                 Program.BackupDB();
                 Assert.Equal("newer", File.ReadAllText(BackupFile));
+
+                using (new FileStream(newer, FileMode.Open, FileAccess.Read, FileShare.None))
+                using (Timer closeMessage = new Timer { Interval = 500, Enabled = true })
+                {
+                    closeMessage.Tick += (sender, e) => Application.OpenForms[0].Close();
+                    Assert.Throws<IOException>(() => Program.BackupDB());
+                }
             }
             finally
             {

@@ -41,6 +41,7 @@ namespace EZIWinUnintall
                         if (resultPorcess == DialogResult.Retry)
                         {
                             p.Kill();
+                            p.WaitForExit();
 
                         }
                         else
@@ -151,8 +152,11 @@ namespace EZIWinUnintall
 
                         File.Copy(newestFile.FullName, fileName, true);
                     }
-                    catch
+                    catch (Exception ex)
                     {
+                        MessageBox.Show("The database could not be backed up, so eziWin and its database are kept.\n" + ex.Message,
+                                        "Uninstall eziWin", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                        throw;
                     }
                 }
             }
