@@ -35,10 +35,10 @@ namespace EZIWinUnintall
                 {
                     if (p.ProcessName == "EZIWinApp")
                     {
-                        DialogResult resultPorcess = MessageBox.Show("EZwin is still runing, click Retry to close it.",
+                        DialogResult resultProcess = MessageBox.Show("EZwin is still runing, click Retry to close it.",
                                         "Uninstall eziWin", MessageBoxButtons.RetryCancel,
                                          MessageBoxIcon.Question, MessageBoxDefaultButton.Button1);
-                        if (resultPorcess == DialogResult.Retry)
+                        if (resultProcess == DialogResult.Retry)
                         {
                             p.Kill();
                             p.WaitForExit();
